@@ -323,6 +323,7 @@ public class Controlls : MonoBehaviour
 
 	public virtual void NotificationEnabler()
 	{
+		this.StartCoroutine(this.toturialActive());
 	}
 
 	/// <summary>
