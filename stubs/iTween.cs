@@ -21,6 +21,8 @@ public class iTween : MonoBehaviour
 	public EaseType easeType;
 	public string onComplete;
 	public GameObject onCompleteTarget;
+	private static readonly float[] bounceStarts = { 0f, 1.5f / 2.75f, 2.25f / 2.75f, 2.625f / 2.75f };
+	private static readonly float[] bounceHeights = { 0f, 0.75f, 0.9375f, 0.984375f };
 
 	/// <summary>
 	/// Pairs the arguments as key, value; keys match without regard to case and a key that is not a string is
@@ -76,10 +78,8 @@ public class iTween : MonoBehaviour
 		{
 			return t;
 		}
-		float[] starts = { 0f, 1.5f / 2.75f, 2.25f / 2.75f, 2.625f / 2.75f };
-		float[] heights = { 0f, 0.75f, 0.9375f, 0.984375f };
 		int bounce = t < 1 / 2.75f ? 0 : t < 2 / 2.75f ? 1 : t < 2.5f / 2.75f ? 2 : 3;
-		t -= starts[bounce];
-		return 7.5625f * t * t + heights[bounce];
+		t -= bounceStarts[bounce];
+		return 7.5625f * t * t + bounceHeights[bounce];
 	}
 }
