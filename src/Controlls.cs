@@ -701,7 +701,7 @@ public class Controlls : MonoBehaviour
 			Time.timeScale = 1f;
 			AudioListener.pause = false;
 			// resumeBtn restores timeScale first; with timeScale 0 the slide back would not move.
-			iTween.MoveTo(this.dialogBox, iTween.Hash("position", new Vector3(-8f, this.dialogBox.transform.position.y, this.dialogBox.transform.position.z), "easeType", "islocal", true, iTween.EaseType.easeOutBounce, "time", 0.5f, "onComplete", "resetFinalDialog", "oncompletetarget", gameObject));
+			iTween.MoveTo(this.dialogBox, iTween.Hash("position", new Vector3(-8f, this.dialogBox.transform.position.y, this.dialogBox.transform.position.z), "easeType", iTween.EaseType.easeOutBounce, "islocal", true, "time", 0.5f, "onComplete", "resetFinalDialog", "oncompletetarget", gameObject));
 			UnityEngine.Object.Destroy(GameObject.Find("ResettingObject").GetComponent("FinalSceneAds"));
 		}
 	}
@@ -717,7 +717,7 @@ public class Controlls : MonoBehaviour
 
 	public virtual void replayBtn()
 	{
-		if (this.gameStatus == "win")
+		if (this.gameStatus == "win" && GameManager.Instance.rateUsTrue == false)
 		{
 			// gameWin already raised currentLevel, so replaying a win steps it back to replay the
 			// same level.

@@ -25,18 +25,14 @@ public class iTween : MonoBehaviour
 	private static readonly float[] bounceHeights = { 0f, 0.75f, 0.9375f, 0.984375f };
 
 	/// <summary>
-	/// Pairs the arguments as key, value; keys match without regard to case and a key that is not a string is
-	/// dropped.
+	/// Pairs the arguments as key, value; keys match without regard to case.
 	/// </summary>
 	public static Hashtable Hash(params object[] args)
 	{
 		Hashtable table = new Hashtable(StringComparer.OrdinalIgnoreCase);
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
-			if (args[i] is string)
-			{
-				table[args[i]] = args[i + 1];
-			}
+			table[args[i]] = args[i + 1];
 		}
 		return table;
 	}

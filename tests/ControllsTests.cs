@@ -262,6 +262,10 @@ public class ControllsTests
 		StartLevel(3);
 		GameManager.Instance.isGameWin = true;
 		Host.Run(1f);
+		GameManager.Instance.rateUsTrue = true;
+		Press("replayBtn");
+		Press("replayBtn");
+		GameManager.Instance.rateUsTrue = false;
 		Press("replayBtn");
 		Host.Run(2 * Host.frameTime);
 		Assert.Equal(3, GameManager.Instance.currentLevel);
