@@ -80,10 +80,6 @@ public class Controlls : MonoBehaviour
 	private GameObject MapBack;
 	private GameObject ExvatorControlls;
 
-	public Controlls() 
-	{
-	}
-
 	/// <summary>
 	/// Order matters here: every GameObject.Find runs while those objects are still active, because
 	/// Find skips inactive objects, so each reference is taken before SetActive(false) hides it.
@@ -261,7 +257,7 @@ public class Controlls : MonoBehaviour
 		this.isFuelReserve = false;
 		// x = -8 is the off-screen parking spot for dialogs; showDialog slides the box to x = 0
 		// and resumeBtn slides it back.
-		this.dialogBox.transform.localPosition = new Vector3(-8f, (float)0, 6f);
+		this.dialogBox.transform.localPosition = new Vector3(-8f, 0f, 6f);
 		GameManager.Instance.countingStatus = false;
 		GameManager.Instance.pauseStatus = true;
 		GameManager.Instance.gameoverStatus = false;
@@ -334,7 +330,7 @@ public class Controlls : MonoBehaviour
 	{
 		// Below one second with counting on means fuel is out; gameOver clears countingStatus, so
 		// this branch fires once.
-		if (GameManager.Instance.timerTime < (float)1 && GameManager.Instance.countingStatus)
+		if (GameManager.Instance.timerTime < 1f && GameManager.Instance.countingStatus)
 		{
 			this.speedZero = true;
 			this.gameOver();
@@ -348,7 +344,7 @@ public class Controlls : MonoBehaviour
 				// lapTime 220, 45.7 s elapsed gives |45.7 - 220| = 174.3, stored as 174.
 				GameManager.Instance.timerTime = (int)Mathf.Abs(Time.timeSinceLevelLoad - this.initialTime - this.lapTime);
 				// isFuelReserve ensures the low-fuel sound starts once, when under 30 s remain.
-				if (GameManager.Instance.timerTime < (float)30 && !this.isFuelReserve)
+				if (GameManager.Instance.timerTime < 30f && !this.isFuelReserve)
 				{
 					this.isFuelReserve = true;
 					GameObject.Find("FuelSound").audio.Play();
@@ -373,70 +369,66 @@ public class Controlls : MonoBehaviour
 		if (this.BExControlPos && this.BExRoom)
 		{
 			// The room's yaw moves 1 degree per frame, kept between 90 and 270.
-			if ((float)this.ExControl.transform.localEulerAngles.y < 270)
+			if (this.ExControl.transform.localEulerAngles.y < 270)
 			{
-				this.ExControl.transform.localEulerAngles = this.ExControl.transform.localEulerAngles + new Vector3((float)0, 1f, (float)0);
+				this.ExControl.transform.localEulerAngles = this.ExControl.transform.localEulerAngles + new Vector3(0f, 1f, 0f);
 			}
 		}
 		else
 		{
 			if (this.BExControlNeg && this.BExRoom)
 			{
-				if ((float)this.ExControl.transform.localEulerAngles.y > 90)
+				if (this.ExControl.transform.localEulerAngles.y > 90)
 				{
-					this.ExControl.transform.localEulerAngles = this.ExControl.transform.localEulerAngles - new Vector3((float)0, 1f, (float)0);
+					this.ExControl.transform.localEulerAngles = this.ExControl.transform.localEulerAngles - new Vector3(0f, 1f, 0f);
 				}
 			}
 			else
 			{
 				if (this.BExControlPos && this.BExLoader)
 				{
-					float ang = default(float);
-					ang = this.ExLoader.transform.localEulerAngles.x;
+					float ang = this.ExLoader.transform.localEulerAngles.x;
 					// Euler angles come back in 0..360; values over 180 are mapped to negative so
 					// the limit checks work, e.g. 350 becomes -10.
 					ang = (ang <= 180 ? ang : ang - 360);
 					// The loader and holder pitch move 1 degree per frame, kept between -80 and
 					// 20.
-					if ((float)ang > -80)
+					if (ang > -80)
 					{
-						this.ExLoader.transform.localEulerAngles = this.ExLoader.transform.localEulerAngles - new Vector3(1f, (float)0, (float)0);
+						this.ExLoader.transform.localEulerAngles = this.ExLoader.transform.localEulerAngles - new Vector3(1f, 0f, 0f);
 					}
 				}
 				else
 				{
 					if (this.BExControlNeg && this.BExLoader)
 					{
-						float ang = default(float);
-						ang = this.ExLoader.transform.localEulerAngles.x;
+						float ang = this.ExLoader.transform.localEulerAngles.x;
 						ang = (ang <= 180 ? ang : ang - 360);
-						if ((float)ang < 20)
+						if (ang < 20)
 						{
-							this.ExLoader.transform.localEulerAngles = this.ExLoader.transform.localEulerAngles + new Vector3(1f, (float)0, (float)0);
+							this.ExLoader.transform.localEulerAngles = this.ExLoader.transform.localEulerAngles + new Vector3(1f, 0f, 0f);
 						}
 					}
 					else
 					{
 						if (this.BExControlPos && this.BExHolder)
 						{
-							float ang = default(float);
-							ang = this.ExHolder.transform.localEulerAngles.x;
+							float ang = this.ExHolder.transform.localEulerAngles.x;
 							ang = (ang <= 180 ? ang : ang - 360);
-							if ((float)ang > -80)
+							if (ang > -80)
 							{
-								this.ExHolder.transform.localEulerAngles = this.ExHolder.transform.localEulerAngles - new Vector3(1f, (float)0, (float)0);
+								this.ExHolder.transform.localEulerAngles = this.ExHolder.transform.localEulerAngles - new Vector3(1f, 0f, 0f);
 							}
 						}
 						else
 						{
 							if (this.BExControlNeg && this.BExHolder)
 							{
-								float ang = default(float);
-								ang = this.ExHolder.transform.localEulerAngles.x;
+								float ang = this.ExHolder.transform.localEulerAngles.x;
 								ang = (ang <= 180 ? ang : ang - 360);
-								if ((float)ang < 20)
+								if (ang < 20)
 								{
-									this.ExHolder.transform.localEulerAngles = this.ExHolder.transform.localEulerAngles + new Vector3(1f, (float)0, (float)0);
+									this.ExHolder.transform.localEulerAngles = this.ExHolder.transform.localEulerAngles + new Vector3(1f, 0f, 0f);
 								}
 							}
 						}
@@ -453,8 +445,8 @@ public class Controlls : MonoBehaviour
 	/// </summary>
 	public virtual void activeLevelTutorial()
 	{
-		Vector3 frontWheelPos = new Vector3(this.frontWheel.transform.position.x, this.frontWheel.transform.position.y, this.frontWheel.transform.position.z);
-		Vector3 rareWheelPos = new Vector3(this.rareWheel.transform.position.x, this.rareWheel.transform.position.y, this.rareWheel.transform.position.z);
+		Vector3 frontWheelPos = this.frontWheel.transform.position;
+		Vector3 rareWheelPos = this.rareWheel.transform.position;
 		if (GameManager.Instance.countingStatus)
 		{
 			if (GameObject.Find("LevelTutorial").collider.bounds.Contains(frontWheelPos) && GameObject.Find("LevelTutorial").collider.bounds.Contains(rareWheelPos))
@@ -688,7 +680,7 @@ public class Controlls : MonoBehaviour
 		}
 		// When the slide ends, stopEnvironment freezes time and audio, so this slide must finish
 		// before the freeze.
-		iTween.MoveTo(this.dialogBox, iTween.Hash("position", new Vector3((float)0, this.dialogBox.transform.position.y, this.dialogBox.transform.position.z), "easeType", iTween.EaseType.easeOutBounce, "time", 0.5f, "onComplete", "stopEnvironment", "oncompletetarget", gameObject));
+		iTween.MoveTo(this.dialogBox, iTween.Hash("position", new Vector3(0f, this.dialogBox.transform.position.y, this.dialogBox.transform.position.z), "easeType", iTween.EaseType.easeOutBounce, "time", 0.5f, "onComplete", "stopEnvironment", "oncompletetarget", gameObject));
 		GameObject.Find("ResettingObject").AddComponent("FinalSceneAds");
 	}
 
@@ -736,9 +728,9 @@ public class Controlls : MonoBehaviour
 		{
 			Time.timeScale = 1f;
 			GameManager.Instance.nextlevel = true;
-			iTween.MoveTo(GameObject.Find("RestartBtn"), iTween.Hash("position", new Vector3((float)7, GameObject.Find("RestartBtn").transform.position.y, GameObject.Find("RestartBtn").transform.position.z), "easeType", iTween.EaseType.linear, "time", 2.5f, "islocal", true));
-			iTween.MoveTo(GameObject.Find("MainMenuBtn"), iTween.Hash("position", new Vector3((float)(-7), GameObject.Find("MainMenuBtn").transform.position.y, GameObject.Find("MainMenuBtn").transform.position.z), "easeType", iTween.EaseType.linear, "time", 2.5f, "islocal", true));
-			iTween.MoveTo(GameObject.Find("NextButton"), iTween.Hash("position", new Vector3((float)7, GameObject.Find("NextButton").transform.position.y, GameObject.Find("NextButton").transform.position.z), "easeType", iTween.EaseType.linear, "time", 2.5f, "islocal", true));
+			iTween.MoveTo(GameObject.Find("RestartBtn"), iTween.Hash("position", new Vector3(7f, GameObject.Find("RestartBtn").transform.position.y, GameObject.Find("RestartBtn").transform.position.z), "easeType", iTween.EaseType.linear, "time", 2.5f, "islocal", true));
+			iTween.MoveTo(GameObject.Find("MainMenuBtn"), iTween.Hash("position", new Vector3(-7f, GameObject.Find("MainMenuBtn").transform.position.y, GameObject.Find("MainMenuBtn").transform.position.z), "easeType", iTween.EaseType.linear, "time", 2.5f, "islocal", true));
+			iTween.MoveTo(GameObject.Find("NextButton"), iTween.Hash("position", new Vector3(7f, GameObject.Find("NextButton").transform.position.y, GameObject.Find("NextButton").transform.position.z), "easeType", iTween.EaseType.linear, "time", 2.5f, "islocal", true));
 			(this.PlayerObj.GetComponent("WheelRotate") as MonoBehaviour).enabled = false;
 			// The 5 s wait lets the 2.5 s button slides play before the scene reloads; reloading
 			// with currentLevel already raised loads the next level.
@@ -776,9 +768,9 @@ public class Controlls : MonoBehaviour
 	public virtual IEnumerator showNotification(GameObject gameObj)
 	{
 		GameManager.Instance.pauseStatus = true;
-		this.animateDialog(gameObj, new Vector3((float)0, (float)0, 6f));
+		this.animateDialog(gameObj, new Vector3(0f, 0f, 6f));
 		yield return new WaitForSeconds(2f);
-		this.animateDialog(gameObj, new Vector3(-8f, (float)0, 6f));
+		this.animateDialog(gameObj, new Vector3(-8f, 0f, 6f));
 		yield return new WaitForSeconds(1f);
 		GameManager.Instance.pauseStatus = false;
 	}
@@ -795,13 +787,13 @@ public class Controlls : MonoBehaviour
 		{
 			GameManager.Instance.helpEnable = false;
 			GameManager.Instance.pauseStatus = true;
-			this.animateDialog(GameObject.Find("HelpScreen"), new Vector3((float)0, (float)0, 6f));
+			this.animateDialog(GameObject.Find("HelpScreen"), new Vector3(0f, 0f, 6f));
 		}
 	}
 
 	public virtual void hideHelpScreen()
 	{
-		this.animateDialog(GameObject.Find("HelpScreen"), new Vector3(-8f, (float)0, 6f));
+		this.animateDialog(GameObject.Find("HelpScreen"), new Vector3(-8f, 0f, 6f));
 		GameManager.Instance.countingStatus = true;
 		GameManager.Instance.pauseStatus = false;
 		GameManager.Instance.gameoverStatus = false;
@@ -812,7 +804,7 @@ public class Controlls : MonoBehaviour
 	{
 		Debug.Log("Stop Environment called!");
 		AudioListener.pause = true;
-		Time.timeScale = (float)0;
+		Time.timeScale = 0f;
 		yield return new WaitForSeconds(1f);
 	}
 
@@ -862,7 +854,7 @@ public class Controlls : MonoBehaviour
 	{
 		// An even count switches to automatic wheel turning; odd shows manual controls. The count
 		// rises on each call, so the calls alternate.
-		if (GameManager.Instance.controlls % (float)2 == (float)0)
+		if (GameManager.Instance.controlls % 2f == 0f)
 		{
 			this.ManaulControlls.SetActive(false);
 			(this.PlayerObj.GetComponent("WheelRotate") as MonoBehaviour).enabled = true;
