@@ -35,14 +35,14 @@ public class Controlls : MonoBehaviour
 	private GameObject resumeBtnObj;
 	private GameObject gameStop;
 	private GameObject frontWheel;
-	private GameObject rareWheel;
+	private GameObject rearWheel;
 	private GameObject helpDialog1;
 	private GameObject helpScreen;
 	private GameObject level;
 	private GameObject Car1onTrailer;
 	private GameObject Car2onTrailer;
 	private GameObject timerObject;
-	private GameObject ManaulControlls;
+	private GameObject ManualControlls;
 	public GameObject parentObject;
 	public GameObject[] LevelsArry;
 	private bool speedZero;
@@ -78,7 +78,7 @@ public class Controlls : MonoBehaviour
 	private bool cameraFirst;
 	private GameObject MapCamera;
 	private GameObject MapBack;
-	private GameObject ExvatorControlls;
+	private GameObject ExcavatorControlls;
 
 	/// <summary>
 	/// Order matters here: every GameObject.Find runs while those objects are still active, because
@@ -242,8 +242,8 @@ public class Controlls : MonoBehaviour
 		this.winText = GameObject.Find("WinText");
 		this.pauseText = GameObject.Find("PauseText");
 		this.frontWheel = GameObject.Find("WheelFR");
-		this.ManaulControlls = GameObject.Find("Manual");
-		this.rareWheel = GameObject.Find("WheelRR");
+		this.ManualControlls = GameObject.Find("Manual");
+		this.rearWheel = GameObject.Find("WheelRR");
 		this.helpDialog1 = GameObject.Find("HelpDialog1");
 		this.nextLevelBtn = GameObject.Find("NextButton");
 		this.helpScreen = GameObject.Find("HelpScreen");
@@ -251,7 +251,7 @@ public class Controlls : MonoBehaviour
 		this.level = GameObject.Find("Level");
 		this.mainCamera = GameObject.Find("Main_Camera");
 		this.PlayerObj = GameObject.Find("Player");
-		this.ManaulControlls.SetActive(false);
+		this.ManualControlls.SetActive(false);
 		this.lapTime = 220f;
 		GameManager.Instance.timerTime = 220f;
 		this.isFuelReserve = false;
@@ -263,8 +263,8 @@ public class Controlls : MonoBehaviour
 		GameManager.Instance.gameoverStatus = false;
 		GameManager.Instance.startTimer = false;
 		GameManager.Instance.isTheifCaught = false;
-		this.ExvatorControlls = GameObject.Find("ExControls");
-		this.ExvatorControlls.SetActive(false);
+		this.ExcavatorControlls = GameObject.Find("ExControls");
+		this.ExcavatorControlls.SetActive(false);
 		this.MapCamera = GameObject.Find("MapCamera");
 		this.MapBack = GameObject.Find("mapback");
 		if (GameManager.Instance.helpEnable)
@@ -446,10 +446,10 @@ public class Controlls : MonoBehaviour
 	public virtual void activeLevelTutorial()
 	{
 		Vector3 frontWheelPos = this.frontWheel.transform.position;
-		Vector3 rareWheelPos = this.rareWheel.transform.position;
+		Vector3 rearWheelPos = this.rearWheel.transform.position;
 		if (GameManager.Instance.countingStatus)
 		{
-			if (GameObject.Find("LevelTutorial").collider.bounds.Contains(frontWheelPos) && GameObject.Find("LevelTutorial").collider.bounds.Contains(rareWheelPos))
+			if (GameObject.Find("LevelTutorial").collider.bounds.Contains(frontWheelPos) && GameObject.Find("LevelTutorial").collider.bounds.Contains(rearWheelPos))
 			{
 				this.activeLevel = true;
 				GameManager.Instance.SnowArea = true;
@@ -472,14 +472,14 @@ public class Controlls : MonoBehaviour
 					GameManager.Instance.currentCamera = 0;
 					this.cameraFirst = false;
 				}
-				this.ExvatorControlls.SetActive(true);
+				this.ExcavatorControlls.SetActive(true);
 				this.MapCamera.SetActive(false);
 				this.MapBack.SetActive(false);
 			}
 			else
 			{
 				GameManager.Instance.SnowArea = false;
-				this.ExvatorControlls.SetActive(false);
+				this.ExcavatorControlls.SetActive(false);
 				this.MapCamera.SetActive(true);
 				this.MapBack.SetActive(true);
 				this.ec1.SetActive(false);
@@ -856,13 +856,13 @@ public class Controlls : MonoBehaviour
 		// rises on each call, so the calls alternate.
 		if (GameManager.Instance.controlls % 2f == 0f)
 		{
-			this.ManaulControlls.SetActive(false);
+			this.ManualControlls.SetActive(false);
 			(this.PlayerObj.GetComponent("WheelRotate") as MonoBehaviour).enabled = true;
 		}
 		else
 		{
 			(this.PlayerObj.GetComponent("WheelRotate") as MonoBehaviour).enabled = false;
-			this.ManaulControlls.SetActive(true);
+			this.ManualControlls.SetActive(true);
 		}
 		GameManager.Instance.controlls = GameManager.Instance.controlls + 1;
 	}
