@@ -709,14 +709,14 @@ public class Controlls : MonoBehaviour
 
 	public virtual void replayBtn()
 	{
-		if (this.gameStatus == "win" && GameManager.Instance.rateUsTrue == false)
-		{
-			// gameWin already raised currentLevel, so replaying a win steps it back to replay the
-			// same level.
-			GameManager.Instance.currentLevel = GameManager.Instance.currentLevel - 1;
-		}
 		if (GameManager.Instance.rateUsTrue == false)
 		{
+			if (this.gameStatus == "win")
+			{
+				// gameWin already raised currentLevel, so replaying a win steps it back to replay
+				// the same level.
+				GameManager.Instance.currentLevel = GameManager.Instance.currentLevel - 1;
+			}
 			Time.timeScale = 1f;
 			Application.LoadLevel(Application.loadedLevel);
 		}
